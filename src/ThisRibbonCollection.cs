@@ -1,0 +1,22 @@
+namespace PointingOut
+{
+    using Microsoft.Office.Tools.Ribbon;
+
+    [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
+    internal sealed class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonCollectionBase
+    {
+        internal ThisRibbonCollection(RibbonFactory factory)
+            : base(factory)
+        {
+        }
+
+        internal RibbonTab RibbonTab
+        {
+            get
+            {
+                return this.GetRibbon<RibbonTab>();
+            }
+        }
+    }
+}
