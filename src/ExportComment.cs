@@ -509,6 +509,18 @@ namespace PointingOut
             }
         }
 
+        /// <summary>
+        /// Deletes the comment's replies first, then the comment itself.
+        /// </summary>
+        public static void DeleteRecursively(this Comment target)
+        {
+            foreach (var reply in target.Replies.Cast<Comment>().ToList())
+            {
+                reply.DeleteRecursively();
+            }
+            target.Delete();
+        }
+
         public static bool CheckUsed(this Comment target)
         {
             // True when the comment's author is exactly the Word user name, compared

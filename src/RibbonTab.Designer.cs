@@ -9,6 +9,21 @@ namespace PointingOut
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpSyncro;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpExport;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpExplan;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyCreate;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyDelete;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyMoveUp;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyMoveDw;
+        internal Microsoft.Office.Tools.Ribbon.RibbonMenu mnuModifyStatus;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyState1;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyState2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyState3;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyState4;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnModifyState5;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnExportCurrent;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnExportCollect;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSyncroCurrent;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSyncroSetting;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnExplanProduct;
 
         public RibbonTab()
             : base(Globals.Factory.GetRibbonFactory())

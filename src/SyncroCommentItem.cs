@@ -44,6 +44,15 @@ namespace PointingOut
     }
 
     /// <summary>
+    /// 同期比較の文書識別(SyncroCommentItemの配列の添字)
+    /// </summary>
+    internal enum SyncroCommentType
+    {
+        Source = 0,
+        Target = 1,
+    }
+
+    /// <summary>
     /// ワード同期比較用のコメントアイテムリスト
     /// </summary>
     /// <remarks>キーはコードになる</remarks>
