@@ -38,14 +38,13 @@ public class JobTests : IDisposable
     {
         Func<string> enabled = () => string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
         Remark(Open(Docx(Root + "/j02.docx", "Alpha beta gamma")), 6, 10, "note");
-        const string Always = "btnExportCollect btnSyncroSetting btnExplanProduct";
 
         Host.Run("select 0 3");
-        Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExportCurrent " + Always.Replace(" btnSyncroSetting", " btnSyncroCurrent btnSyncroSetting"), enabled());
+        Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExportCurrent btnExportCollect btnSyncroCurrent btnSyncroSetting btnExplanProduct", enabled());
         Host.Run("select 8 12");
         Assert.Equal(Host.Controls.Count(), enabled().Split(' ').Length);
         Host.Run("close");
-        Assert.Equal(Always, enabled());
+        Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", enabled());
 
         Relicense(DateTime.Now.AddDays(-20));
         try

@@ -243,7 +243,7 @@ namespace Microsoft.Office.Interop.Word
             foreach (var child in node.ChildNodes.OfType<XmlElement>().Where(item => item.NamespaceURI == W))
             {
                 var piece = child.LocalName == "t" || child.LocalName == "tab" && node.LocalName == "r";
-                if (piece || child.LocalName.StartsWith("comment"))
+                if (piece || child.LocalName.StartsWith("comment", StringComparison.Ordinal))
                 {
                     places.Add(new KeyValuePair<XmlElement, int>(child, text.Length));
                 }
@@ -358,8 +358,9 @@ namespace Microsoft.Office.Interop.Word
         {
             var places = new List<KeyValuePair<XmlElement, int>>();
             Walk(this.body.DocumentElement, new StringBuilder(), places);
-            var piece = places.FirstOrDefault(place => (place.Key.LocalName == "t" || place.Key.LocalName == "tab")
-                && place.Value <= offset && offset < place.Value + (place.Key.LocalName == "t" ? place.Key.InnerText.Length : 1)).Key;
+            var found = places.FirstOrDefault(place => (place.Key.LocalName == "t" || place.Key.LocalName == "tab")
+                && place.Value <= offset && offset < place.Value + (place.Key.LocalName == "t" ? place.Key.InnerText.Length : 1));
+            var piece = found.Key;
 
             if (piece == null)
             {
@@ -372,7 +373,7 @@ namespace Microsoft.Office.Interop.Word
                 return;
             }
 
-            var cut = offset - places.First(place => place.Key == piece).Value;
+            var cut = offset - found.Value;
             if (cut > 0)
             {
                 var rest = (XmlElement)piece.CloneNode(true);
