@@ -35,11 +35,11 @@ internal static class Word
 
     internal static string Folder(string name) => Directory.CreateDirectory(Path.Combine(Root, name)).FullName;
 
-    internal static void SaveLicense(DateTime start, string mail = "")
+    internal static void SaveLicense(DateTime start)
     {
         using (var stream = File.Create(LicenseFile))
         {
-            new XmlSerializer(typeof(LicenseContext)).Serialize(stream, new LicenseContext { DateTime = start, MailAddr = mail });
+            new XmlSerializer(typeof(LicenseContext)).Serialize(stream, new LicenseContext { DateTime = start });
         }
     }
 

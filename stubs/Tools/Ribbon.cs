@@ -48,7 +48,7 @@ namespace Microsoft.Office.Tools.Ribbon
         public RibbonPosition AfterOfficeId(string officeId) => new RibbonPosition { OfficeId = officeId };
     }
 
-    public class RibbonBase : Component
+    public class RibbonBase : RibbonComponent
     {
         public RibbonBase(RibbonFactory factory)
         {
@@ -62,8 +62,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
         public IList<RibbonTab> Tabs { get; } = new List<RibbonTab>();
 
-        public string Name { get; set; }
-
         public string RibbonType { get; set; }
 
         /// <summary>
@@ -72,14 +70,6 @@ namespace Microsoft.Office.Tools.Ribbon
         public void OnLoad()
         {
             this.Load?.Invoke(this, new RibbonUIEventArgs());
-        }
-
-        public void SuspendLayout()
-        {
-        }
-
-        public void ResumeLayout(bool performLayout)
-        {
         }
     }
 
