@@ -13,7 +13,8 @@ namespace PointingOut.Example
     internal class Host
     {
         /// <summary>
-        /// Makes Word with the user's name and loads the add-in: Startup, then the ribbon.
+        /// Makes Word with the user's name and loads the add-in: Startup, then the ribbon. Word's window
+        /// then shows with no document, which raises DocumentChange.
         /// </summary>
         internal Host(string userName)
         {
@@ -22,6 +23,7 @@ namespace PointingOut.Example
             this.AddIn.OnStartup();
             this.Ribbon = new PointingOut.RibbonTab();
             this.Ribbon.OnLoad();
+            this.Word.OnDocumentChange();
         }
 
         internal Application Word { get; }

@@ -37,6 +37,7 @@ public class JobTests : IDisposable
     public void Job02_ControlsFollowTheSelectionAndTheLicence()
     {
         Func<string> enabled = () => string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
+        Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", StartEnabled);
         Remark(Open(Docx(Root + "/j02.docx", "Alpha beta gamma")), 6, 10, "note");
 
         Host.Run("select 0 3");

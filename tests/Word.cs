@@ -15,13 +15,15 @@ using Xunit;
 
 /// <summary>
 /// The add-in loaded once by the example host, as Word loads it; the licence state lives in a
-/// folder of the tests' own, where a trial started three and a half days ago is saved first.
+/// folder of the tests' own, where a trial started three and a half days ago is saved first. The
+/// controls enabled right after the start are kept.
 /// </summary>
 internal static class Word
 {
     internal static readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "po-" + Guid.NewGuid().ToString("N"))).FullName;
     internal static readonly string LicenseFile;
     internal static readonly Host Host;
+    internal static readonly string StartEnabled;
 
     static Word()
     {
@@ -29,6 +31,7 @@ internal static class Word
         LicenseFile = Path.Combine(Folder("data/TalsaZa/PointingOut"), "PointingOut.pok");
         SaveLicense(DateTime.Now.AddDays(-3.5));
         Host = new Host("tester");
+        StartEnabled = string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
     }
 
     internal static LicenseManager License => Globals.ThisAddIn.License;
