@@ -36,23 +36,22 @@ public class JobTests : IDisposable
     [Fact]
     public void Job02_ControlsFollowTheSelectionAndTheLicence()
     {
-        Func<string> enabled = () => string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
         Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", StartEnabled);
         Remark(Open(Docx(Root + "/j02.docx", "Alpha beta gamma")), 6, 10, "note");
 
         Host.Run("select 0 3");
-        Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExportCurrent btnExportCollect btnSyncroCurrent btnSyncroSetting btnExplanProduct", enabled());
+        Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExportCurrent btnExportCollect btnSyncroCurrent btnSyncroSetting btnExplanProduct", EnabledControls());
         Host.Run("select 8 12");
-        Assert.Equal(Host.Controls.Count(), enabled().Split(' ').Length);
+        Assert.Equal(Host.Controls.Count(), EnabledControls().Split(' ').Length);
         Host.Run("close");
-        Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", enabled());
+        Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", EnabledControls());
 
         Relicense(DateTime.Now.AddDays(-20));
         try
         {
             Open(Root + "/j02.docx");
             Host.Run("select 0 3");
-            Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExplanProduct", enabled());
+            Assert.Equal("btnModifyCreate btnModifyMoveUp btnModifyMoveDw btnExplanProduct", EnabledControls());
         }
         finally
         {

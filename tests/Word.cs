@@ -31,7 +31,7 @@ internal static class Word
         LicenseFile = Path.Combine(Folder("data/TalsaZa/PointingOut"), "PointingOut.pok");
         SaveLicense(DateTime.Now.AddDays(-3.5));
         Host = new Host("tester");
-        StartEnabled = string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
+        StartEnabled = EnabledControls();
     }
 
     internal static LicenseManager License => Globals.ThisAddIn.License;
@@ -96,6 +96,11 @@ internal static class Word
         }
         return new[] { Docx(work + "/a.docx", "Alpha beta gamma"), Docx(shared + "/a.docx", "Alpha beta gamma") };
     }
+
+    /// <summary>
+    /// The names of the ribbon controls that can be clicked now.
+    /// </summary>
+    internal static string EnabledControls() => string.Join(" ", Host.Controls.Where(Host.Enabled).Select(control => control.Name));
 
     internal static Document Open(string path) => Host.Word.Documents.Open(path);
 
