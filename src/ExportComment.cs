@@ -34,13 +34,6 @@ namespace PointingOut
 
             if (sfd.ShowDialog() == DialogResult.OK)
             {
-                // Every document open in Word is closed before the walk starts, so each file in
-                // the tree is opened fresh by ExportBody.
-                foreach (var doc in app.Documents.Cast<Document>())
-                {
-                    doc.Close();
-                }
-
                 // The CSV sits inside the tree being scanned; the "*.doc?" file pattern does not
                 // match it.
                 var saveFile = sfd.SelectedPath + @"\PointingOut.csv";
@@ -48,6 +41,15 @@ namespace PointingOut
 
                 try
                 {
+                    // Every document open in Word is closed before the walk starts, so each file
+                    // in the tree is opened fresh by ExportBody. The list is copied first, as
+                    // closing shrinks the live collection; a cancelled save prompt ends in the
+                    // catch below.
+                    foreach (var doc in app.Documents.Cast<Document>().ToList())
+                    {
+                        doc.Close();
+                    }
+
                     // 出力内容を指定
                     using (StreamWriter sw = new StreamWriter(saveFile, false, Encoding.Default))
                     {
@@ -307,7 +309,9 @@ namespace PointingOut
                         if (string.IsNullOrEmpty(cState)) cState = "解決";
                         else cState = "解決(" + cState + ")";
                     }
-                    var cUser = comment.Author;
+                    // Quotes are doubled in STATE and USER as in REFER and NOTES below.
+                    cState = cState.Replace(@"""", @"""""");
+                    var cUser = comment.Author?.Replace(@"""", @"""""");
 
                     var cLine = "";
                     if (comments.ContainsKey(comment.Index)) cLine = comments[comment.Index].ToString();
@@ -370,7 +374,7 @@ namespace PointingOut
             {
                 // The extra group also takes the whitespace and the one paragraph mark after the
                 // tag, so they are not returned either.
-                var match = System.Text.RegularExpressions.Regex.Match(target.Range.Text, s_RegFormat + @"(\s*?\r?)");
+                var match = System.Text.RegularExpressions.Regex.Match(target.Range.Text, s_RegFormat + @"([^\S\r]*\r?)");
                 if (match.Success)
                 {
                     result = target.Range.Text.Substring(match.Value.Length);

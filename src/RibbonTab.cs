@@ -68,7 +68,7 @@ namespace PointingOut
             Word.Application app = Globals.ThisAddIn.Application;
 
             // Runs Word's own command by control id; any exception is discarded here and in the
-            // handlers below, so a failed click shows nothing.
+            // other command handlers below, so a failed click shows nothing.
             try
             {
                 // Word：指摘の追加
@@ -158,8 +158,10 @@ namespace PointingOut
                     com.SetStatus(btn.Label);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                // エラー通知
+                MessageBox.Show("予期せぬエラーが発生しました。\r\n" + ex.Message, "PointingOut");
             }
         }
 
@@ -172,14 +174,16 @@ namespace PointingOut
             ExportComment export = new ExportComment();
 
             // ActiveDocument is read inside the try, so a click with no open document ends in the
-            // empty catch.
+            // error message.
             try
             {
                 // 単独出力
                 export.Execute(app.ActiveDocument);
             }
-            catch
+            catch (Exception ex)
             {
+                // エラー通知
+                MessageBox.Show("予期せぬエラーが発生しました。\r\n" + ex.Message, "PointingOut");
             }
         }
 
@@ -215,8 +219,10 @@ namespace PointingOut
                 // 個別同期
                 syncro.Execute(app.ActiveDocument);
             }
-            catch
+            catch (Exception ex)
             {
+                // エラー通知
+                MessageBox.Show("予期せぬエラーが発生しました。\r\n" + ex.Message, "PointingOut");
             }
         }
 
@@ -254,6 +260,10 @@ namespace PointingOut
             }
             catch
             {
+            }
+            finally
+            {
+                info.Dispose();
             }
         }
     }

@@ -392,8 +392,9 @@ namespace PointingOut
                     serializer.Serialize(sw, settingObj);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("予期せぬエラーが発生しました。\r\n" + ex.Message, "PointingOut");
             }
         }
 

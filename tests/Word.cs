@@ -122,9 +122,9 @@ internal static class Word
 
     internal static void CloseAll()
     {
-        foreach (Document document in Host.Word.Documents)
+        while (Host.Word.Documents.Count > 0)
         {
-            document.Close();
+            Host.Word.ActiveDocument.Close();
         }
     }
 

@@ -71,11 +71,15 @@ namespace Microsoft.Office.Interop.Word
         internal List<Document> Items { get; } = new List<Document>();
 
         /// <summary>
-        /// Enumerates a copy, so a document may be closed during the loop.
+        /// Enumerates the live list by index, as Word does, so closing a document during the loop
+        /// skips the one after it.
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return this.Items.ToList().GetEnumerator();
+            for (var i = 0; i < this.Items.Count; i++)
+            {
+                yield return this.Items[i];
+            }
         }
 
         /// <summary>
