@@ -75,8 +75,6 @@ namespace PointingOut
         /// </summary>
         public void Execute(Document sourceData)
         {
-            var app = Globals.ThisAddIn.Application;
-
             // ダイアログを表示する
             var sfd = new SaveFileDialog()
             {

@@ -192,7 +192,6 @@ namespace PointingOut
         /// </summary>
         private void btnExportCollect_Click(object sender, RibbonControlEventArgs e)
         {
-            Word.Application app = Globals.ThisAddIn.Application;
             ExportComment export = new ExportComment();
 
             // The overload without a document serves the bulk button, which needs only a licence.
@@ -231,7 +230,6 @@ namespace PointingOut
         /// </summary>
         private void btnSyncroSetting_Click(object sender, RibbonControlEventArgs e)
         {
-            Word.Application app = Globals.ThisAddIn.Application;
             SyncroComment syncro = new SyncroComment();
 
             try

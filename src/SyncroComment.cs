@@ -38,8 +38,6 @@ namespace PointingOut
         /// </summary>
         public void Setting()
         {
-            W.Application app = Globals.ThisAddIn.Application;
-
             FolderBrowserDialog dialog = new FolderBrowserDialog()
             {
                 Description = "同期ルートパスを指定",
