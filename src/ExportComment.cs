@@ -24,7 +24,7 @@ namespace PointingOut
             var app = Globals.ThisAddIn.Application;
 
             // ダイアログを表示する
-            var sfd = new FolderBrowserDialog()
+            var fbd = new FolderBrowserDialog()
             {
                 Description = "出力ルートパスを指定",
                 RootFolder = Environment.SpecialFolder.Desktop,
@@ -32,12 +32,12 @@ namespace PointingOut
                 ShowNewFolderButton = false,
             };
 
-            if (sfd.ShowDialog() == DialogResult.OK)
+            if (fbd.ShowDialog() == DialogResult.OK)
             {
                 // The CSV sits inside the tree being scanned; the "*.doc?" file pattern does not
                 // match it.
-                var saveFile = sfd.SelectedPath + @"\PointingOut.csv";
-                var sourcePath = sfd.SelectedPath;
+                var saveFile = fbd.SelectedPath + @"\PointingOut.csv";
+                var sourcePath = fbd.SelectedPath;
 
                 try
                 {
