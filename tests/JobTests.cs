@@ -9,7 +9,7 @@ using Xunit;
 using static Word;
 
 /// <summary>
-/// One test a job, as a user runs it through the host: the jobs as DESIGN.md numbers them.
+/// One test a job, as a user runs it through the host.
 /// </summary>
 public class JobTests : IDisposable
 {
@@ -19,7 +19,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job01_LoadChecksTheSavedLicenceAndShutdownSavesIt()
+    public void LoadChecksTheSavedLicenceAndShutdownSavesIt()
     {
         Assert.Same(Host.Ribbon, Globals.Ribbons.RibbonTab);
         Assert.Equal(11, License.Deadline);
@@ -34,7 +34,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job02_ControlsFollowTheSelectionAndTheLicence()
+    public void ControlsFollowTheSelectionAndTheLicence()
     {
         Assert.Equal("btnExportCollect btnSyncroSetting btnExplanProduct", StartEnabled);
         Remark(Open(Docx(Root + "/j02.docx", "Alpha beta gamma")), 6, 10, "note");
@@ -60,7 +60,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job03_AddsARemarkAtTheSelection()
+    public void AddsARemarkAtTheSelection()
     {
         var path = Docx(Root + "/j03.docx", "Alpha beta gamma");
         Open(path);
@@ -74,7 +74,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job04_DeletesTheSelectedRemarkWithItsReplies()
+    public void DeletesTheSelectedRemarkWithItsReplies()
     {
         var document = Open(Docx(Root + "/j04.docx", "Alpha beta gamma"));
         Reply(Remark(document, 6, 10, "beta"), "reply");
@@ -87,7 +87,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job05_WalksToTheNextAndPreviousRemark()
+    public void WalksToTheNextAndPreviousRemark()
     {
         var document = Open(Docx(Root + "/j05.docx", "Alpha beta gamma"));
         Remark(document, 0, 5, "alpha");
@@ -102,7 +102,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job06_GivesTheSelectedRemarksAStatus()
+    public void GivesTheSelectedRemarksAStatus()
     {
         var document = Open(Docx(Root + "/j06.docx", "Alpha beta gamma"));
         Remark(document, 0, 5, "alpha");
@@ -116,7 +116,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job07_ExportsTheActiveDocumentToAPickedFile()
+    public void ExportsTheActiveDocumentToAPickedFile()
     {
         Remark(Open(Docx(Root + "/j07.docx", "Alpha beta gamma")), 6, 10, "[P:7,確認]\rfix");
         var csv = Root + "/j07.csv";
@@ -128,7 +128,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job08_ExportsEveryDocumentUnderAPickedFolder()
+    public void ExportsEveryDocumentUnderAPickedFolder()
     {
         var folder = Folder("j08");
         foreach (var name in new[] { "/a.docx", "/sub/b.docx" })
@@ -147,7 +147,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job09_WritesTheSyncRootIntoThePickedFolder()
+    public void WritesTheSyncRootIntoThePickedFolder()
     {
         var folder = Folder("j09");
 
@@ -160,7 +160,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job10_SyncsTheRemarksWithTheSharedCopy()
+    public void SyncsTheRemarksWithTheSharedCopy()
     {
         var paths = Pair("j10");
         Remark(Open(paths[0]), 6, 10, "mine", "tester");
@@ -173,7 +173,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job11_ShowsTheProductAndRefusesAnEmptyOrWrongKey()
+    public void ShowsTheProductAndRefusesAnEmptyOrWrongKey()
     {
         var shown = string.Empty;
         Action<Form, string, string> register = (form, mail, key) =>
